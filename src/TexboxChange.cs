@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable()]
+public class TexboxChange : MonoBehaviour
+{
+	public string myNewText;
+	
+	/// <summary>
+	/// Destroying the trigger makes the caption change happen only once.
+	/// </summary>
+	public void  OnTriggerEnter ( Collider other  ){
+		if (other.gameObject.tag == "Player")
+		{
+			RestOfGui myWords;
+			myWords = (RestOfGui)other.GetComponent(typeof(RestOfGui));
+			myWords.myText = myNewText;
+			Destroy (gameObject);
+		}
+	}
+}
