@@ -143,9 +143,7 @@ public class DialogueScript : MonoBehaviour
 		{
 			if (myDialogueBloc == 0)
 			{
-				// Range with ints excludes the upper bound, so index 20 of myStringArray2 is never
-				// picked.
-				myRand1 = Random.Range (0,20);
+				myRand1 = Random.Range (0,21);
 				textboxObject.myText = myStringArray2[myRand1];
 				myTimer = 0;
 			}
