@@ -125,9 +125,8 @@ public class GameTests
 	public void SpawnPointBecomesOneEnemyWhenThePlayerComesNear()
 	{
 		GameObject player = Player();
-		Make("enemy", 0, prefab: true);
 		GameObject point = Make("point", 41);
-		point.AddComponent<SpawnEnemy>().myEnemy = Named("enemy")[0];
+		point.AddComponent<SpawnEnemy>().myEnemy = Make("enemy", 0, prefab: true);
 		Run(0.02f);
 		Assert.Empty(Named("enemy(Clone)"));
 		player.transform.position = new Vector3(0, 0, 1);
