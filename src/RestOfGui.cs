@@ -13,9 +13,9 @@ public class RestOfGui : MonoBehaviour
 		// Depth -2 draws over the border and under the textbox.
 		GUI.depth = -2;
 		GUI.DrawTexture( new Rect(Screen.width/20,3*Screen.height /4 , Screen.width /5, Screen.height /5 ),myDouglasPic, ScaleMode.StretchToFill, true);
-		// GUIStyle.none is reassigned and changed every frame, so edits in the inspector are
+		// A copy of GUIStyle.none is made and changed every frame, so edits in the inspector are
 		// overwritten.
-		myNewGuiStyle = GUIStyle.none;                                                    
+		myNewGuiStyle = new GUIStyle(GUIStyle.none);                                                    
 		myNewGuiStyle.normal.textColor = Color.yellow;                                           
 		myNewGuiStyle.font = myFont;
 		myNewGuiStyle.wordWrap = true;

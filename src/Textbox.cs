@@ -11,7 +11,7 @@ public class Textbox : MonoBehaviour
 	public void  OnGUI (){
 		// Depth -4 puts the dialogue box in front of the other GUI layers.
 		GUI.depth = -4;
-		myNewGuiStyle = GUIStyle.none;
+		myNewGuiStyle = new GUIStyle(GUIStyle.none);
 		myNewGuiStyle.normal.textColor = Color.black;                                           // Set the textcolor
 		myNewGuiStyle.font = myFont;
 		myNewGuiStyle.wordWrap = true;

@@ -230,6 +230,15 @@ namespace UnityEngine
 		public Font font;
 		public bool wordWrap;
 		public TextAnchor alignment;
+
+		public GUIStyle() {}
+		public GUIStyle(GUIStyle other)
+		{
+			normal = new GUIStyleState { textColor = other.normal.textColor };
+			font = other.font;
+			wordWrap = other.wordWrap;
+			alignment = other.alignment;
+		}
 	}
 
 	// One draw of a frame: a texture, or a text with its colour and alignment at the call.
