@@ -19,8 +19,7 @@ public class AutoQuit : MonoBehaviour
 	public void  OnTriggerEnter ( Collider other  ){
 		if (other.gameObject.tag == "Player")
 		{
-			RestOfGui myWords;
-			myWords = (RestOfGui)other.GetComponent(typeof(RestOfGui));
+			RestOfGui myWords = (RestOfGui)other.GetComponent(typeof(RestOfGui));
 			myWords.myText = myNewText;
 			mySwitch = 1;
 		}

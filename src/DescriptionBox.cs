@@ -17,8 +17,7 @@ public class DescriptionBox : MonoBehaviour
 	public void  OnTriggerEnter ( Collider other  ){
 		if (other.gameObject.tag == "Player" && mySwitch == 0)
 		{
-			DialogueScript myDialog;
-			myDialog = (DialogueScript)other.gameObject.GetComponent(typeof(DialogueScript));
+			DialogueScript myDialog = (DialogueScript)other.gameObject.GetComponent(typeof(DialogueScript));
 			myDialog.myDialogueBloc = myTextBloc;
 			// Resetting the timer restarts the five-second wait for the new bloc.
 			myDialog.myTimer = 0;

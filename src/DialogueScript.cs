@@ -136,8 +136,7 @@ public class DialogueScript : MonoBehaviour
 	{
 		// myTimerSwitch scales the clock; zero freezes dialogue changes.
 		myTimer = myTimer + (1 * Time.deltaTime * myTimerSwitch);
-		Textbox textboxObject;
-		textboxObject = (Textbox)this.gameObject.GetComponent(typeof(Textbox));
+		Textbox textboxObject = (Textbox)this.gameObject.GetComponent(typeof(Textbox));
 		// Every five seconds a new line is shown, chosen by the current bloc.
 		if (myTimer >= 5)
 		{

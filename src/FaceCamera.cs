@@ -15,8 +15,7 @@ public class FaceCamera : MonoBehaviour
 		GameObject player  = GameObject.FindWithTag("Player");
 		
 		transform.LookAt (player.transform);
-		Quaternion tmpQuaternion;
-		tmpQuaternion = transform.rotation;
+		Quaternion tmpQuaternion = transform.rotation;
 		
 		// Zeroing quaternion components without renormalising only approximates removing pitch and
 		// roll.

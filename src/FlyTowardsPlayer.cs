@@ -26,8 +26,7 @@ public class FlyTowardsPlayer : MonoBehaviour
 			// toward the player; gravity is not applied.
 			transform.LookAt (player.transform);
 
-			Quaternion tmpQuaternion;
-			tmpQuaternion = transform.rotation;
+			Quaternion tmpQuaternion = transform.rotation;
 	
 			// Clearing z leaves the quaternion unnormalised; Unity normalises it on assignment.
 			tmpQuaternion.z = 0;

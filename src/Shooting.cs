@@ -21,8 +21,7 @@ public class Shooting : MonoBehaviour
 		// Holding Jump fires one projectile every myWaitPeriod seconds, 0.3 s by default.
 		if (Input.GetButton ("Jump") && myWait == 0)
 		{
-			Transform clone = null;
-			clone = (Transform)Instantiate(projectile,transform.position,transform.rotation);
+			Transform clone = (Transform)Instantiate(projectile,transform.position,transform.rotation);
 			// AddForce uses the default force mode, so shootForce is scaled by the projectile
 			// mass.
 			clone.rigidbody.AddForce(clone.transform.forward * shootForce);

@@ -11,8 +11,7 @@ public class TexboxChange : MonoBehaviour
 	public void  OnTriggerEnter ( Collider other  ){
 		if (other.gameObject.tag == "Player")
 		{
-			RestOfGui myWords;
-			myWords = (RestOfGui)other.GetComponent(typeof(RestOfGui));
+			RestOfGui myWords = (RestOfGui)other.GetComponent(typeof(RestOfGui));
 			myWords.myText = myNewText;
 			Destroy (gameObject);
 		}
