@@ -15,18 +15,18 @@ public class FaceCamera : MonoBehaviour
 		GameObject player  = GameObject.FindWithTag("Player");
 		
 		transform.LookAt (player.transform);
-		Quaternion tmpQuaternion = transform.rotation;
+		Quaternion rotation = transform.rotation;
 		
 		// Zeroing quaternion components without renormalising only approximates removing pitch and
 		// roll.
-		tmpQuaternion.x = 0;
+		rotation.x = 0;
 		
-		transform.rotation = tmpQuaternion;
-		tmpQuaternion = transform.rotation;
+		transform.rotation = rotation;
+		rotation = transform.rotation;
 		
-		tmpQuaternion.z = 0;
+		rotation.z = 0;
 		
-		transform.rotation = tmpQuaternion;
+		transform.rotation = rotation;
 		
 	}
 }

@@ -26,12 +26,12 @@ public class FlyTowardsPlayer : MonoBehaviour
 			// toward the player; gravity is not applied.
 			transform.LookAt (player.transform);
 
-			Quaternion tmpQuaternion = transform.rotation;
+			Quaternion rotation = transform.rotation;
 	
 			// Clearing z leaves the quaternion unnormalised; Unity normalises it on assignment.
-			tmpQuaternion.z = 0;
+			rotation.z = 0;
 			
-			transform.rotation = tmpQuaternion;
+			transform.rotation = rotation;
 			// Forward in local space becomes world direction after TransformDirection.
 			monsterDirection =  new Vector3(0,0.0f , 1);
 			monsterDirection = transform.TransformDirection(monsterDirection);
