@@ -135,7 +135,7 @@ public class DialogueScript : MonoBehaviour
 	public void Update ()
 	{
 		// myTimerSwitch scales the clock; zero freezes dialogue changes.
-		myTimer = myTimer + (1 * Time.deltaTime * myTimerSwitch);
+		myTimer = myTimer + Time.deltaTime * myTimerSwitch;
 		Textbox textboxObject = (Textbox)this.gameObject.GetComponent(typeof(Textbox));
 		// Every five seconds a new line is shown, chosen by the current bloc.
 		if (myTimer >= 5)

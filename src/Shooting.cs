@@ -28,7 +28,7 @@ public class Shooting : MonoBehaviour
 			myWait = 1;
 		}
 		if (myWait == 1)
-			myWaitTimer = myWaitTimer + (1 * Time.deltaTime);
+			myWaitTimer = myWaitTimer + Time.deltaTime;
 		if (myWaitTimer >= myWaitPeriod)
 		{
 			myWait = 0;

@@ -26,7 +26,7 @@ public class SimpleWalk : MonoBehaviour
 
 		// Gravity is multiplied by speed as well, so the downward push is 500 units per second by
 		// default; jumpStrength is not used.
-		moveDirection =  new Vector3(0,-1 * gravity, Input.GetAxis("Vertical"));
+		moveDirection =  new Vector3(0,-gravity, Input.GetAxis("Vertical"));
 		moveDirection = transform.TransformDirection(moveDirection);
 		moveDirection *= speed;
 

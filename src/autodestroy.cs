@@ -15,7 +15,7 @@ public class autodestroy : MonoBehaviour
 	public void Update ()
 	{
 		// Removes the object myWait seconds after it was created.
-		myTimer = myTimer + 1 * Time.deltaTime;
+		myTimer = myTimer + Time.deltaTime;
 		if (myTimer >= myWait)
 			Destroy (gameObject);
 	}
