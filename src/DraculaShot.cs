@@ -3,11 +3,6 @@ using UnityEngine;
 [System.Serializable()]
 public class DraculaShot : MonoBehaviour
 {
-
-	public DraculaShot()
-	{
-	}
-
 	/// <summary>
 	/// Both the enemy and the projectile are removed on the first hit.
 	/// </summary>

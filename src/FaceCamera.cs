@@ -3,12 +3,6 @@ using UnityEngine;
 [System.Serializable()]
 public class FaceCamera : MonoBehaviour
 {
-
-	public FaceCamera()
-	{
-
-	}
-
 	public void Update ()
 	{
 		
