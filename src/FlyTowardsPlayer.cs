@@ -33,7 +33,7 @@ public class FlyTowardsPlayer : MonoBehaviour
 			
 			transform.rotation = rotation;
 			// Forward in local space becomes world direction after TransformDirection.
-			monsterDirection =  new Vector3(0,0.0f , 1);
+			monsterDirection =  Vector3.forward;
 			monsterDirection = transform.TransformDirection(monsterDirection);
 			monsterDirection *= mySpeed;
 			controller.Move (monsterDirection * Time.deltaTime);

@@ -15,6 +15,7 @@ namespace UnityEngine
 	public record struct Vector3(float x, float y, float z)
 	{
 		public static Vector3 zero => new Vector3(0, 0, 0);
+		public static Vector3 forward => new Vector3(0, 0, 1);
 		public static float Distance(Vector3 a, Vector3 b) => N.Vector3.Distance(a, b);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => (N.Vector3)a + (N.Vector3)b;
 		public static Vector3 operator -(Vector3 a, Vector3 b) => (N.Vector3)a - (N.Vector3)b;
@@ -117,7 +118,7 @@ namespace UnityEngine
 		Quaternion turn = Quaternion.identity;
 
 		public Quaternion rotation { get => turn; set => turn = N.Quaternion.Normalize(value); }
-		public Vector3 forward => TransformDirection(new Vector3(0, 0, 1));
+		public Vector3 forward => TransformDirection(Vector3.forward);
 		public Vector3 TransformDirection(Vector3 direction) => N.Vector3.Transform(direction, rotation);
 
 		// Euler degrees about the local axes, z then x then y.
