@@ -6,8 +6,8 @@ using Xunit;
 // The engine stand-in keeps one scene for the process, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of the scripts, each running frames of a small scene through the engine stand-in,
-// then the rules those jobs rest on.
+// One test for each script, each running frames of a small scene through the engine stand-in,
+// then the rules those scripts rest on.
 public class GameTests
 {
 	public GameTests() => Scene.Clear();
