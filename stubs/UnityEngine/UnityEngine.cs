@@ -235,7 +235,7 @@ namespace UnityEngine
 		public GUIStyle() {}
 		public GUIStyle(GUIStyle other)
 		{
-			normal = new GUIStyleState { textColor = other.normal.textColor };
+			normal.textColor = other.normal.textColor;
 			font = other.font;
 			wordWrap = other.wordWrap;
 			alignment = other.alignment;
